@@ -130,7 +130,7 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
 
     public void Attack(float mDamage)
     {
-        HeroTarget.SendMessage("HitDamage", mDamage);
+        HeroTarget.SendMessage("HitDamage", new object[] { mDamage, 0 });
     }
 
     public void OnAnimationEvent(Spine.AnimationState state, int trackIndex, Spine.Event e)

@@ -1,7 +1,7 @@
  
 /// <summary>
 /// Plain row type: every column is kept as a string exactly as stored, so numeric fields must be
-/// parsed by the caller, as GetAs does for AttackSpeed.
+/// parsed by the caller, as GetAs does for _as.
 /// </summary>
 public class Unit {
  
@@ -12,12 +12,12 @@ public class Unit {
        public string unitKind { get; set; }
        public string typeId { get; set; }
        public string level { get; set; }
-       public string AttackSpeed { get; set; }
-       public string Attack { get; set; }
-       public string HitPoints { get; set; }
+       public string _as { get; set; }
+       public string atk { get; set; }
+       public string hp { get; set; }
 
-       public string Defense { get; set; }
-       public string Variant { get; set; }
+       public string def { get; set; }
+       public string vt { get; set; }
        public string baojiRate { get; set; }
 
        public string renxingRate { get; set; }
@@ -67,7 +67,7 @@ public class Unit {
 
             // float.Parse uses the current culture and throws on null, empty or non-numeric text,
             // so a locale using comma decimals can misread a value like "1.5".
-            return float.Parse(AttackSpeed);
+            return float.Parse(_as);
         }
 
      

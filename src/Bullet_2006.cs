@@ -1,0 +1,2 @@
+public class Bullet_2006 : Bullet {
+}

@@ -1,0 +1,2 @@
+public class Bullet_2009_2 : Bullet {
+}

@@ -1,0 +1,2 @@
+public class Bullet_2017_1 : Bullet {
+}

@@ -1,0 +1,2 @@
+public class Bullet_2020 : Bullet {
+}

@@ -1,0 +1,2 @@
+public class Bullet_2021 : Bullet {
+}

@@ -1,0 +1,2 @@
+public class Bullet_2026_1 : Bullet {
+}

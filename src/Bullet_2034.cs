@@ -1,0 +1,2 @@
+public class Bullet_2034 : Bullet {
+}

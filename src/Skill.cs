@@ -1,0 +1,6 @@
+
+public class Skill {
+
+       public string Id { get; set; }
+       public string areaX { get; set; }
+ }

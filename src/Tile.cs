@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Tile : MonoBehaviour {
+	public GameObject Hero;
+	public bool isTaken;
+}

@@ -1,0 +1,5 @@
+
+public class heroDetail {
+
+       public string cost { get; set; }
+ }
