@@ -12,12 +12,10 @@ using UnityEngine;
 public class GameScene
 {
 	public GameController gameController;
-	public GameResources resources;
 	public Tile[,] tiles = new Tile[5, 9];
-	public GameObject goddess;
 	public GameObject powerCounter;
 	public UI_LevelUp levelUp;
-	public Dictionary<string, GameObject> enemyPrefabs = new Dictionary<string, GameObject>();
+	Dictionary<string, GameObject> mEnemyPrefabs = new Dictionary<string, GameObject>();
 	GameObject mObstaclePrefab;
 	GameObject mPowerSeedPrefab;
 
@@ -35,7 +33,7 @@ public class GameScene
 		var controller = new GameObject("GameController") { tag = "_GameController" };
 		controller.AddComponent<AudioSource>();
 		controller.AddComponent<SoundController>().audioDie = new AudioClip { name = "die" };
-		scene.resources = controller.AddComponent<GameResources>();
+		GameResources resources = controller.AddComponent<GameResources>();
 		GridMap grid = controller.AddComponent<GridMap>();
 		scene.gameController = controller.AddComponent<GameController>();
 		new GameObject("PoolManager").AddComponent<SpawnPool>();
@@ -52,25 +50,25 @@ public class GameScene
 			{
 				text.AddComponent<UI_Text_HitHp>();
 			}
-			scene.resources.UI[name] = text;
+			resources.UI[name] = text;
 		}
-		scene.resources.Effects["vuno0"] = Prefab("vuno0");
-		scene.resources.Effects["vuno0"].AddComponent<tk2dSpriteAnimator>();
+		resources.Effects["vuno0"] = Prefab("vuno0");
+		resources.Effects["vuno0"].AddComponent<tk2dSpriteAnimator>();
 		foreach (string name in new[] { "Freeze", "Skill_1", "Skill_2", "Skill_3" })
 		{
-			scene.resources.Effects[name] = Prefab(name);
+			resources.Effects[name] = Prefab(name);
 		}
-		scene.resources.Bullets["Bullet_2001"] = Prefab("Bullet_2001", "Bullet");
-		scene.resources.Bullets["Bullet_2001"].AddComponent<Bullet_2001>();
-		scene.resources.Bullets["Bullet_2009_2"] = Prefab("Bullet_2009_2", "Bullet");
-		scene.resources.Bullets["Bullet_2009_2"].AddComponent<Bullet_2009_2>();
-		scene.resources.Bullets["Bullet_Atk_Goddess"] = Prefab("Bullet_Atk_Goddess", "Bullet");
-		scene.resources.Bullets["Bullet_Atk_Goddess"].AddComponent<Bullet_Atk_Goddess>();
+		resources.Bullets["Bullet_2001"] = Prefab("Bullet_2001", "Bullet");
+		resources.Bullets["Bullet_2001"].AddComponent<Bullet_2001>();
+		resources.Bullets["Bullet_2009_2"] = Prefab("Bullet_2009_2", "Bullet");
+		resources.Bullets["Bullet_2009_2"].AddComponent<Bullet_2009_2>();
+		resources.Bullets["Bullet_Atk_Goddess"] = Prefab("Bullet_Atk_Goddess", "Bullet");
+		resources.Bullets["Bullet_Atk_Goddess"].AddComponent<Bullet_Atk_Goddess>();
 
-		scene.enemyPrefabs["2000"] = scene.EnemyPrefab("2000", 1, false);
-		scene.enemyPrefabs["2001"] = scene.EnemyPrefab("2001", 1, false);
-		scene.enemyPrefabs["2009"] = scene.EnemyPrefab("2009", 3, true);
-		scene.gameController.meleeEnemy = MeleePrefab(scene.resources.Effects["Freeze"]);
+		scene.mEnemyPrefabs["2000"] = scene.EnemyPrefab("2000", 1, false);
+		scene.mEnemyPrefabs["2001"] = scene.EnemyPrefab("2001", 1, false);
+		scene.mEnemyPrefabs["2009"] = scene.EnemyPrefab("2009", 3, true);
+		scene.gameController.meleeEnemy = MeleePrefab(resources.Effects["Freeze"]);
 		scene.mObstaclePrefab = Prefab("Obstacle");
 		scene.mObstaclePrefab.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
 		scene.mObstaclePrefab.AddComponent<Obtacles>().BloodBar = BloodBar(scene.mObstaclePrefab);
@@ -90,9 +88,9 @@ public class GameScene
 			}
 		}
 
-		scene.goddess = new GameObject("Goddess") { tag = "Goddess", layer = LayerMask.NameToLayer("Goddess") };
-		scene.goddess.transform.position = new Vector3(-5.5f, 0f, 0f);
-		BoxCollider2D goddessBox = scene.goddess.AddComponent<BoxCollider2D>();
+		var goddess = new GameObject("Goddess") { tag = "Goddess", layer = LayerMask.NameToLayer("Goddess") };
+		goddess.transform.position = new Vector3(-5.5f, 0f, 0f);
+		BoxCollider2D goddessBox = goddess.AddComponent<BoxCollider2D>();
 		goddessBox.size = new Vector2(1f, 6f);
 		goddessBox.isTrigger = true;
 		new GameObject("Tile_Green") { tag = "Tile_Green" }.transform.position = new Vector3(-10f, -10f, 0f);
@@ -177,7 +175,7 @@ public class GameScene
 	{
 		string resourceId = DataConnector.Instance.dbService.GetUnitById(unitId).resourceId;
 		float y = 2 - row;
-		Transform enemy = PoolManager.Pools["PoolManager"].Spawn(enemyPrefabs[resourceId], new Vector3(x, y, y), Quaternion.identity);
+		Transform enemy = PoolManager.Pools["PoolManager"].Spawn(mEnemyPrefabs[resourceId], new Vector3(x, y, y), Quaternion.identity);
 		enemy.gameObject.SendMessage("SetId", new object[] { unitId, resourceId });
 		GameController.Enemies.Add(enemy.gameObject);
 		return enemy.GetComponent<EnemyController>();

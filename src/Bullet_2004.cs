@@ -1,9 +1,9 @@
 
 /// <summary>
-/// Waits where it is spawned until Action() sends it off.
+/// Waits where it is spawned until Action() sends it off, on every spawn from the pool.
 /// </summary>
 public class Bullet_2004 : Bullet {
-	void Awake() {
+	void OnEnable() {
 		isFly = false;
 	}
 

@@ -13,7 +13,7 @@ namespace DG.Tweening
 
 	public enum PathType { Linear, CatmullRom }
 
-	public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+	public enum PathMode { Full3D, TopDown2D }
 
 	public class Tween
 	{

@@ -84,7 +84,7 @@ namespace UnityEngine
 			}
 			foreach (Timer timer in timers.Where(t => t.wake <= Time.time + Epsilon).ToList())
 			{
-				if (timers.Remove(timer) && (timer.owner == null || !timer.owner.gameObject.destroyed))
+				if (timers.Remove(timer) && !timer.owner.gameObject.destroyed)
 				{
 					timer.run();
 				}
