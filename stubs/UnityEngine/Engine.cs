@@ -57,7 +57,7 @@ namespace UnityEngine
 			{
 				body.transform.position += new Vector3(body.velocity.x, body.velocity.y, 0f) * Time.deltaTime;
 			}
-			Collider2D[] colliders = Live<Collider2D>().Where(c => c.enabled).ToArray();
+			Collider2D[] colliders = Colliders().ToArray();
 			var now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < colliders.Length; i++)
 			{
@@ -106,7 +106,7 @@ namespace UnityEngine
 			return Live<MonoBehaviour>().Where(b => b.enabled);
 		}
 
-		static List<T> Live<T>()
+		internal static List<T> Live<T>()
 		{
 			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToList();
 		}
