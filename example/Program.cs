@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the engine's part: loads the scene with round 1 of level "1", an obstacle, a skill button
-/// and a power seed, runs it for 30 seconds and prints once a second what happened.
+/// and a power seed, runs it for 18 seconds and prints once a second what happened.
 /// Popups and award texts live half a second, so they are watched ten times a second.
 /// </summary>
 public static class Program
