@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 using DG.Tweening;
 using PathologicalGames;
 using Spine.Unity;
@@ -337,12 +338,12 @@ public class EnemyController : MonoBehaviour {
 	/// the first skill's areaX / 8.1 replaces that range.
 	/// </summary>
 	private void GetData() {
-		vt = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).vt) / 10f;
-		_as = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId)._as) / 1000f;
-		areaX = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).warningAreaX) / 9f * 0.9f;
-		atk = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).atk);
-		def = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).def);
-		hp = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).hp);
+		vt = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).vt, CultureInfo.InvariantCulture) / 10f;
+		_as = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId)._as, CultureInfo.InvariantCulture) / 1000f;
+		areaX = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).warningAreaX, CultureInfo.InvariantCulture) / 9f * 0.9f;
+		atk = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).atk, CultureInfo.InvariantCulture);
+		def = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).def, CultureInfo.InvariantCulture);
+		hp = float.Parse(DataConnector.Instance.dbService.GetUnitById(mId).hp, CultureInfo.InvariantCulture);
 		awardPower = int.Parse(DataConnector.Instance.dbService.GetUnitById(mId).awardPower);
 		mCurrentHp = hp;
 
@@ -350,16 +351,19 @@ public class EnemyController : MonoBehaviour {
 		var skillList = DataConnector.Instance.GetSkillOfUnit(skill);
 
 		if (skillList.Count > 0) {
-			areaX = float.Parse(DataConnector.Instance.dbService.GetSkillById(skillList[0]).areaX) / 8.1f;
+			areaX = float.Parse(DataConnector.Instance.dbService.GetSkillById(skillList[0]).areaX, CultureInfo.InvariantCulture) / 8.1f;
 		}
 	}
 
 	/// <summary>
 	/// Pooled objects are reused, so the death flag and the collider disabled in HitDamage must be
-	/// restored on each spawn. Other state such as hp is reset by SetId through GetData.
+	/// restored on each spawn, and so must the spell flags of a Freeze or slow that the despawn
+	/// cut short. Other state such as hp is reset by SetId through GetData.
 	/// </summary>
 	void OnEnable() {
 		isDeath = false;
+		isFreeze = false;
+		isSlow = false;
 		gameObject.GetComponent<BoxCollider2D>().enabled = true;
 	}
 
@@ -1088,11 +1092,10 @@ public class EnemyController : MonoBehaviour {
 				BloodBar.SetActive(true);
 				Invoke("UnActiveBloodBar", 1f);
 			}
-		} else {
+		} else if (!isDeath) {
 			// Death is handled here only by setting the flag, disabling the collider and starting
 			// "die". The despawn happens later when the "die" animation completes. Further hits
-			// before then can still run and re-send the award, because the branch does not check
-			// isDeath.
+			// before then find isDeath set and send no second award.
 			isDeath = true;
 			rigid2D.velocity = Vector2.zero;
 			gameObject.GetComponent<BoxCollider2D>().enabled = false;
@@ -1126,18 +1129,17 @@ public class EnemyController : MonoBehaviour {
 
 	/// <summary>
 	/// Freeze halves speed for 5 s. A repeat while already frozen is ignored and does not refresh
-	/// the timer. The saved speed is restored afterwards, which would undo any slow that started
-	/// during the freeze.
+	/// the timer. The speed is doubled back afterwards, so a slow that started during the freeze
+	/// keeps its own share.
 	/// </summary>
 	public IEnumerator Freeze() {
 		if (!isFreeze) {
 			isFreeze = true;
-			float stogareVT = vt;
 			vt /= 2;
 			Effect_Freeze = GameSpawner.Instance.Spawner(GameResources.Instance.Effects["Freeze"], new Vector3(-0.15f, 0, 0), transform);
 			yield return new WaitForSeconds(5f);
 			isFreeze = false;
-			vt = stogareVT;
+			vt *= 2;
 			Destroy(Effect_Freeze);
 		}
 	}
@@ -1148,11 +1150,10 @@ public class EnemyController : MonoBehaviour {
 	public IEnumerator Gangplank_Slow() {
 		if (!isSlow) {
 			isSlow = true;
-			float stogareVT = vt;
 			vt /= 4;
 			yield return new WaitForSeconds(5f);
 			isSlow = false;
-			vt = stogareVT;
+			vt *= 4;
 		}
 	}
 

@@ -140,6 +140,7 @@ public class InputController : MonoBehaviour {
 				
 				StartCoroutine (CoolDownAction (300));
 			}
+			mTile 							= null;
 		}
 	}
 

@@ -4,6 +4,7 @@ using Spine.Unity;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using Tacticsoft;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,7 +17,7 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
     public Transform RaycastOrigin;
     public GameObject BloodBar;                 //피통
     public GameObject Effect_Freeze;            //프로스트 해머
-    LayerMask layerMask = ~((1 << LayerMask.NameToLayer("Enemy")) | (1 << LayerMask.NameToLayer("Tile")) | (1 << LayerMask.NameToLayer("UI")) | (1 << LayerMask.NameToLayer("Goddess")) | (1 << LayerMask.NameToLayer("Bullet")));    //밑에서 Raycast체크 예외시킬 레이어
+    LayerMask layerMask;                        //밑에서 Raycast체크 예외시킬 레이어
     GameObject HeroTarget;
     float cd;                                   //공격 쿨타임
 
@@ -37,14 +38,14 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
     {
         // vt is stored in tenths and _as in milliseconds, so vt 15 gives speed 1.5 and _as 1200
         // gives a 1.2 s cooldown.
-        vt = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").vt) / 10;
-        _as = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031")._as) / 1000;
+        vt = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").vt, CultureInfo.InvariantCulture) / 10;
+        _as = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031")._as, CultureInfo.InvariantCulture) / 1000;
         // warningAreaX is divided by 9 and scaled by 0.9, so a value of 90 gives a raycast length
         // of 9.
-        areaX = (float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").warningAreaX) / 9) * 0.9f;
-        atk = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").atk);
-        def = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").def);
-        hp = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").hp);
+        areaX = (float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").warningAreaX, CultureInfo.InvariantCulture) / 9) * 0.9f;
+        atk = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").atk, CultureInfo.InvariantCulture);
+        def = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").def, CultureInfo.InvariantCulture);
+        hp = float.Parse(DataConnector.Instance.dbService.GetUnitById("20031").hp, CultureInfo.InvariantCulture);
         awardPower = int.Parse(DataConnector.Instance.dbService.GetUnitById("20031").awardPower);
         // Pooled instances are refilled to full hp each time they are enabled.
         mCurrentHp = hp;
@@ -52,6 +53,7 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
 
     void Awake()
     {
+        layerMask = ~((1 << LayerMask.NameToLayer("Enemy")) | (1 << LayerMask.NameToLayer("Tile")) | (1 << LayerMask.NameToLayer("UI")) | (1 << LayerMask.NameToLayer("Goddess")) | (1 << LayerMask.NameToLayer("Bullet")));
     }
 
     void Start()
@@ -66,6 +68,8 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
     {
         GetData();
         isDeath = false;
+        isFreeze = false;
+        isSlow = false;
         gameObject.GetComponent<BoxCollider2D>().enabled = true;
     }
 
@@ -201,7 +205,7 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
                 Invoke("UnActiveBloodBar", 1f);
             }
         }
-        else
+        else if (!isDeath)
         {
             // Setting isDeath stops Move from changing velocity, and disabling the collider stops
             // further raycast hits and triggers while "die" plays.
@@ -214,8 +218,8 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
                 animator.state.SetAnimation(0, "die", false);
             }
             
-            // This runs on every hit that leaves hp at or below zero, including later ticks of
-            // DesCreaseHp.
+            // This runs on the first hit that leaves hp at or below zero; later ticks of
+            // DesCreaseHp find isDeath set and pay no second award.
             GameObject.FindGameObjectWithTag("_GameController").SendMessage("CreateTextAwardPower", awardPower);
         }
     }
@@ -248,15 +252,14 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
         if (!isFreeze)
         {
             isFreeze = true;
-            // The speed is restored to the value saved at the start, so a slow that begins during
-            // the freeze is undone when the freeze ends.
-            float stogareVT = vt;
+            // The speed is doubled back at the end, so a slow that begins during the freeze keeps
+            // its own share.
             // Freezing halves speed for 5 s; a second call during that time does nothing.
             vt /= 2f;
             GameObject Freeze = GameSpawner.Instance.Spawner(Effect_Freeze, new Vector3(-0.15f, 0, 0), transform);
             yield return new WaitForSeconds(5f);
             isFreeze = false;
-            vt = stogareVT;
+            vt *= 2f;
             Destroy(Freeze);
         }
     }
@@ -266,12 +269,11 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
         if (!isSlow)
         {
             isSlow = true;
-            float stogareVT = vt;
             // Slowing quarters speed for 5 s and does not stack with itself.
             vt /= 4f;
             yield return new WaitForSeconds(5f);
             isSlow = false;
-            vt = stogareVT;
+            vt *= 4f;
         }
     }
 

@@ -65,9 +65,9 @@ public class Unit {
 
         public float GetAs() {
 
-            // float.Parse uses the current culture and throws on null, empty or non-numeric text,
-            // so a locale using comma decimals can misread a value like "1.5".
-            return float.Parse(_as);
+            // The text is read in the invariant culture, so "1.5" is 1.5 on every device; null,
+            // empty or non-numeric text throws.
+            return float.Parse(_as, System.Globalization.CultureInfo.InvariantCulture);
         }
 
      

@@ -21,12 +21,16 @@ public static class EasyTouch
 	public static event DragHandler On_Drag;
 	public static event DragHandler On_DragEnd;
 
-	/// <summary>Drags the object under one point to another point, as the touch screen would.</summary>
-	public static void Drag(Vector2 from, Vector2 to)
+	/// <summary>
+	/// Drags the object under one point to another point, as the touch screen would, and holds it
+	/// there for the given seconds before the release.
+	/// </summary>
+	public static void Drag(Vector2 from, Vector2 to, float seconds = 0f)
 	{
 		GameObject picked = Physics2D.Raycast(from, Vector2.zero).collider?.gameObject;
 		On_DragStart?.Invoke(new Gesture { pickedObject = picked, position = from });
 		On_Drag?.Invoke(new Gesture { pickedObject = picked, position = to });
+		Engine.Run(seconds);
 		On_DragEnd?.Invoke(new Gesture { pickedObject = picked, position = to });
 	}
 }

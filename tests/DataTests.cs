@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Xunit;
 
@@ -29,6 +30,9 @@ public class DataTests : SceneTest
 		Assert.Empty(DataConnector.Instance.GetSkillOfUnit(DataConnector.Instance.dbService.GetUnitById("2000").skill));
 		Assert.Equal(new[] { "S1", "S2", "S3" }, DataConnector.Instance.GetSkillOfUnit("S1,2;S2,1;S3"));
 		Assert.Equal(2000f, archer.GetAs());
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		Assert.Equal(1.5f, new Unit { _as = "1.5" }.GetAs());
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Assert.Null(DataConnector.Instance.dbService.GetUnitById("nobody"));
 	}
 }

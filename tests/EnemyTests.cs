@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,6 +8,8 @@ public class EnemyTests : SceneTest
 	[Fact]
 	public void SetIdLoadsSpeedSightRangeAndOffset()
 	{
+		// Stored numbers read the same on a device whose decimals use a comma.
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		scene.PlaceObstacle("3001", 2, 1);
 		EnemyController archer = scene.SpawnEnemy("2001", 2, 5f);
 		EnemyController melee = scene.SpawnEnemy("2000", 2, 5f);
@@ -19,6 +22,7 @@ public class EnemyTests : SceneTest
 		Assert.InRange(archer.transform.position.x, -2.6f + 2.96f, -2.6f + 3f);
 		Assert.True(RunUntil(() => melee.animator.state + "" == "atk0", 5f));
 		Assert.InRange(melee.transform.position.x, -2.6f + 0.96f, -2.6f + 1f);
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 	}
 
 	[Theory]
@@ -79,6 +83,7 @@ public class EnemyTests : SceneTest
 		}
 		Assert.Equal(-1f + 4f / 120f, enemy.BloodBar.GetComponent<tk2dClippedSprite>().ClipRect.x, 4);
 		Assert.Equal("die", scene.gameController.GetComponent<AudioSource>().played.Single().name);
+		Hit(enemy, 5f, 0);
 		Assert.Equal(new[] { "+20" }, AwardTexts());
 		Assert.Equal(0f, enemy.rigid2D.velocity.x);
 		Assert.Contains(enemy.gameObject, GameController.Enemies);
@@ -170,6 +175,16 @@ public class EnemyTests : SceneTest
 		enemy.gameObject.SendMessage("DesCreaseHp", new object[] { 5f, 0 });
 		Engine.Run(2.5f);
 		Assert.Equal(-1f + 100f / 120f, enemy.BloodBar.GetComponent<tk2dClippedSprite>().ClipRect.x, 4);
+
+		// Killed while frozen, the pooled enemy can be frozen again when it comes back.
+		enemy.gameObject.SendMessage("Freeze");
+		Hit(enemy, 1000f, 0);
+		Engine.Run(1.1f);
+		Assert.Same(enemy, scene.SpawnEnemy("2000", 0, 4f));
+		enemy.gameObject.SendMessage("Freeze");
+		x = enemy.transform.position.x;
+		Engine.Run(1f);
+		Assert.Equal(x - 0.5f, enemy.transform.position.x, 2);
 	}
 
 	[Fact]

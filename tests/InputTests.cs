@@ -56,7 +56,9 @@ public class InputTests : SceneTest
 		Assert.Equal(-0.5f, Serialized<tk2dClippedSprite>(input, "maskClipped").ClipRect.y, 1);
 		EasyTouch.Drag(button, tile);
 		Assert.Equal(2, GameStatic.mSkillOnMap[1]);
-		Engine.Run(3.1f);
+		// A drag begun in the cooldown and released off the grid after it casts nothing.
+		EasyTouch.Drag(button, new Vector3(-6f, 0f, 0f), 3.1f);
+		Assert.Equal(2, GameStatic.mSkillOnMap[1]);
 		Assert.Equal(-1f, Serialized<tk2dClippedSprite>(input, "maskClipped").ClipRect.y);
 		EasyTouch.Drag(button, tile);
 		Assert.Equal(1, GameStatic.mSkillOnMap[1]);

@@ -27,8 +27,34 @@ public class MeleeEnemyTests : SceneTest
 		Assert.Equal(-1f + 57f / 60f, melee.BloodBar.GetComponent<tk2dClippedSprite>().ClipRect.x, 4);
 		Hit(melee, 100f, 1);
 		Assert.Equal("die", melee.animator.state + "");
+		Hit(melee, 100f, 1);
 		Assert.Equal(new[] { "+5" }, AwardTexts());
 		Assert.True(RunUntil(() => !minion.gameObject.activeSelf, 1.1f));
 		Assert.Empty(GameController.Enemies);
+	}
+
+	[Fact]
+	public void MeleeSpellsEndAtFullSpeedAndWorkAgainOnARespawn()
+	{
+		Transform minion = PoolManager.Pools["PoolManager"].Spawn(scene.gameController.meleeEnemy, new Vector3(4f, 2f, 0f), Quaternion.identity);
+
+		// A slow cast during a freeze and ending after it leaves the full speed of 1.5.
+		minion.gameObject.SendMessage("Freeze");
+		Engine.Run(1f);
+		minion.gameObject.SendMessage("Gangplank_Slow");
+		Engine.Run(5.1f);
+		float x = minion.position.x;
+		Engine.Run(1f);
+		Assert.Equal(x - 1.5f, minion.position.x, 2);
+
+		// Killed while frozen, the pooled minion can be frozen again when it comes back.
+		minion.gameObject.SendMessage("Freeze");
+		Hit(minion, 100f, 0);
+		Engine.Run(1.1f);
+		Assert.Same(minion, PoolManager.Pools["PoolManager"].Spawn(scene.gameController.meleeEnemy, new Vector3(4f, 2f, 0f), Quaternion.identity));
+		minion.gameObject.SendMessage("Freeze");
+		x = minion.position.x;
+		Engine.Run(1f);
+		Assert.Equal(x - 0.75f, minion.position.x, 2);
 	}
 }
