@@ -456,7 +456,7 @@ public class EnemyController : MonoBehaviour {
 							// The same value is used for z, presumably for depth sorting.
 							// FixPosition is then applied again because the y offset is relative
 							// to the tile.
-							var mvpos = ((Component)GridMap.Instance.gridMap[Random.Range(0, 5)].tileMap[6]).transform.position.y;
+							var mvpos = GridMap.Instance.gridMap[Random.Range(0, 5)].tileMap[6].transform.position.y;
 							transform.position = new Vector3(transform.position.x, mvpos, mvpos);
 							FixPosition();
 						}
@@ -1022,7 +1022,7 @@ public class EnemyController : MonoBehaviour {
 	private object[] GetStorageAtk() {
 		// This is replaced in every branch the roll can return. If Choose ever returned another
 		// index, a two-slot array of nulls would be returned and HitDamage's casts would throw.
-		object objectValue = new object[2];
+		object[] objectValue = new object[2];
 		switch (Utility.Choose(GameStatic.probsAtk[0])) {
 		case 0 :
 			objectValue = new object[] {atk, 0};
@@ -1036,7 +1036,7 @@ public class EnemyController : MonoBehaviour {
 			objectValue = new object[] {atk, 2};
 			break;
 		}
-		return (object[])objectValue;
+		return objectValue;
 	}
 
 	/// <summary>
