@@ -175,7 +175,7 @@ public class MeleeEnemyController : MonoBehaviour, IEnemy
                 // Example: 50 damage against def 25 gives 50*0.8*(0.8..1.0) = 32..40.
                 Damage = Mathf.Floor((float)objectValue[0] * (100f / (100f + def)) * UnityEngine.Random.Range(0.8f, 1f));
                 mCurrentHp -= Damage;
-                HitHp = PoolManager.Pools["PoolManager"].Spawn(GameResources.Instance.UI["HitHp_Orange"], transform.TransformPoint(new Vector3(0, 0.5f, 0)), Quaternion.identity); ;
+                HitHp = PoolManager.Pools["PoolManager"].Spawn(GameResources.Instance.UI["HitHp_Orange"], transform.TransformPoint(new Vector3(0, 0.5f, 0)), Quaternion.identity);
                 HitHp.gameObject.SendMessage("SetText", Damage.ToString());
                 break;
             case 1:
