@@ -79,7 +79,7 @@ public class Obtacles : MonoBehaviour {
 			mCurrentHp 						-= realDamageTaken; 
 
 			UIHit 							= PathologicalGames.PoolManager.Pools["PoolManager"].Spawn(GameResources.Instance.UI["HitHp_Orange"], 
-                           								 						   	base.transform.TransformPoint(new Vector3 (0f, 0.5f, 0f)), 
+                           								 						   	this.transform.TransformPoint(new Vector3 (0f, 0.5f, 0f)), 
                                                                                    	Quaternion.identity);
 
 											UIHit.gameObject.SendMessage ("SetText", realDamageTaken.ToString());
@@ -91,7 +91,7 @@ public class Obtacles : MonoBehaviour {
 			mCurrentHp 						-= realDamageTaken; 
 			
 			UIHit 							= PathologicalGames.PoolManager.Pools["PoolManager"].Spawn(GameResources.Instance.UI["HitHp_Pink"], 
-                           								 						   	base.transform.TransformPoint(new Vector3 (0f, 0.5f, 0f)), 
+                           								 						   	this.transform.TransformPoint(new Vector3 (0f, 0.5f, 0f)), 
                                                                                    	Quaternion.identity);
 			
 											UIHit.gameObject.SendMessage ("SetText", realDamageTaken.ToString());
@@ -100,7 +100,7 @@ public class Obtacles : MonoBehaviour {
 			case 2:
 
 			UIHit 							= PathologicalGames.PoolManager.Pools["PoolManager"].Spawn(GameResources.Instance.UI["HitHp_Miss"], 
-                           								 						   	base.transform.TransformPoint(new Vector3 (0f, 0.5f, 0f)), 
+                           								 						   	this.transform.TransformPoint(new Vector3 (0f, 0.5f, 0f)), 
                                                                                    	Quaternion.identity);
 			
 											// On a miss the popup shows "0" and HP is unchanged.
